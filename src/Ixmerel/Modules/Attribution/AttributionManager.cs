@@ -19,7 +19,7 @@ namespace Ixmerel.Modules.Attribution
 
         public void Initialize(IAttributionSettings settings)
         {
-            Debug.Log("[TRACK] AnalyticsManager Initialize");
+            Debug.Log("[TRACK] AttributionManager Initialize");
 
             // The cast throws InvalidCastException if a different IAttributionSettings
             // implementation is passed.

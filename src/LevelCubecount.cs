@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelCubecount : MonoBehaviour
+{
+	public int cubecount;
+}
