@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -10,7 +11,13 @@ namespace UnityEngine
     {
         internal bool destroyed;
 
-        public string name { get; set; }
+        private string objectName;
+
+        public string name
+        {
+            get { return this is Component c ? c.gameObject.name : objectName; }
+            set { if (this is Component c) c.gameObject.name = value; else objectName = value; }
+        }
 
         public static bool operator ==(Object a, Object b)
         {
@@ -120,6 +127,12 @@ namespace UnityEngine
             active = value;
             if (value && activeInHierarchy) Engine.Wake(this);
         }
+
+        public static GameObject Find(string name) { return Engine.Objects().FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
+
+        public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag) { return Engine.Objects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
