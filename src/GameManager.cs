@@ -586,7 +586,7 @@ public class GameManager : MonoBehaviour
         // Enemy prefab index for slot N, and 0 leaves the slot empty.
         if (PlayerPrefs.GetInt("Level") <= 9)
         {
-            LevelDesignNo = PlayerPrefs.GetInt("Level");
+            PlayerPrefs.SetInt("LevelDesignNo", PlayerPrefs.GetInt("Level"));
             PlayerPrefs.SetInt("LevelSecimColorNo", PlayerPrefs.GetInt("Level"));
             if (PlayerPrefs.GetInt("Level") == 1)
             {

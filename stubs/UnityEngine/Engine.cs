@@ -84,6 +84,8 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.time += Time.deltaTime;
+            foreach (var body in Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()))
+                body.Simulate(Time.deltaTime);
             var live = Behaviours();
             foreach (var b in live)
                 if (!b.started && !b.destroyed && b.gameObject.activeInHierarchy) { b.started = true; b.Call("Start"); }
@@ -101,8 +103,6 @@ namespace UnityEngine
             foreach (var b in Behaviours())
                 foreach (var co in b.coroutines.ToList())
                     if (!b.destroyed && co.frame < Time.frameCount && co.resumeAt <= Time.time + 1e-4f) Advance(b, co);
-            foreach (var body in Objects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()))
-                body.Simulate(Time.deltaTime);
             foreach (var d in destroys.ToList())
                 if (d.at <= Time.time + 1e-4f) { destroys.Remove(d); DestroyNow(d.go); }
             if (pendingLoad.HasValue) Load(pendingLoad.Value);
