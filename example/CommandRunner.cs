@@ -20,6 +20,7 @@ namespace Example
         {
             Engine.RegisterScene(0, builder.Build);
             Engine.LoadScene(0);
+            Engine.Step();
         }
 
         public void Frames(int count)

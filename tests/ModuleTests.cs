@@ -101,6 +101,13 @@ namespace Game.Tests
             Assert.False(Ads.RewardedAdReadyToShow());
             play.Do("wait 3.1");
             Assert.True(Ads.RewardedAdReadyToShow());
+
+            Ads.ShowRewardedAd("ExtraCoin");
+            Ads.ShowRewardedAd("ExtraLife");
+            play.Do("ad watch");
+            Assert.True(Logged("[GameAnalytics] design Ad:Rewarded:ExtraCoins:Impression"));
+            Assert.False(Logged("[GameAnalytics] design Ad:Rewarded:ExtraCoins:Reward"));
+            Assert.True(Logged("[TRACK] TrackRewardedAdReward: Unsupported context"));
         }
 
         [Fact]

@@ -38,9 +38,7 @@ namespace Game.Tests
             var builder = new SceneBuilder();
             setup?.Invoke(builder);
             CommandRunner.Start(builder);
-            var play = new Play();
-            play.Runner.Frames(1);
-            return play;
+            return new Play();
         }
 
         public Play Do(params string[] commands)
