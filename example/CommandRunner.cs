@@ -119,9 +119,8 @@ namespace Example
         {
             var gm = GameManager.instance;
             var text = new StringBuilder();
-            foreach (var t in Canvas().Skip(1))
+            foreach (var t in gm.LevelText.transform.parent.GetComponentsInChildren<Transform>().Skip(1))
             {
-                if (!t.gameObject.activeInHierarchy) continue;
                 var label = t.GetComponent<Text>();
                 var image = t.GetComponent<Image>();
                 if (t.name == "Perfect" && !gm.perfectAnim.GetBool("Gir")) continue;
@@ -135,18 +134,9 @@ namespace Example
             text.Append("player ").Append(gm.Player.transform.position).Append(" disc ").Append(gm.Frizbi.transform.position);
             foreach (var e in gm.enemylist.Where(e => e != null)) text.Append(" enemy ").Append(e.transform.position);
             text.AppendLine();
-            text.Append("blocks standing: enemy ").Append(Count("EnemyCup")).Append(", player ").Append(Count("PlayerCup"));
+            text.Append("blocks standing: enemy ").Append(GameObject.FindGameObjectsWithTag("EnemyCup").Length);
+            text.Append(", player ").Append(GameObject.FindGameObjectsWithTag("PlayerCup").Length);
             return text.ToString();
-        }
-
-        private static Transform[] Canvas()
-        {
-            return GameManager.instance.LevelText.transform.parent.GetComponentsInChildren<Transform>();
-        }
-
-        private static int Count(string tag)
-        {
-            return GameObject.FindGameObjectsWithTag(tag).Length;
         }
     }
 }

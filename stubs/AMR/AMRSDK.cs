@@ -66,32 +66,27 @@ namespace AMR
         public static void setOnRewardedVideoDismiss(AMRAdView.EventDelegateDismiss handler) { rewardedDismiss = handler; }
         public static void setOnRewardedVideoComplete(AMRAdView.EventDelegateComplete handler) { rewardedComplete = handler; }
 
-        private static bool Load(string zoneId, AMRAdView.EventDelegateReady ready, AMRAdView.EventDelegateFail fail)
+        private static void Load(string zoneId, ref bool loaded, AMRAdView.EventDelegateReady ready, AMRAdView.EventDelegateFail fail)
         {
-            if (string.IsNullOrEmpty(zoneId))
-            {
-                fail?.Invoke("no zone id");
-                return false;
-            }
-            ready?.Invoke("AMR", 0.0);
-            return true;
+            loaded = !string.IsNullOrEmpty(zoneId);
+            if (loaded) ready?.Invoke("AMR", 0.0);
+            else fail?.Invoke("no zone id");
         }
 
         public static void loadBanner(AMRSDKBannerPosition position, bool offset)
         {
-            Load(config.BannerIdAndroid, bannerReady, bannerFail);
+            bool loaded = false;
+            Load(config.BannerIdAndroid, ref loaded, bannerReady, bannerFail);
         }
 
         public static void loadInterstitial()
         {
-            if (!string.IsNullOrEmpty(config.InterstitialIdAndroid)) interstitialLoaded = true;
-            Load(config.InterstitialIdAndroid, interstitialReady, interstitialFail);
+            Load(config.InterstitialIdAndroid, ref interstitialLoaded, interstitialReady, interstitialFail);
         }
 
         public static void loadRewardedVideo()
         {
-            if (!string.IsNullOrEmpty(config.RewardedVideoIdAndroid)) rewardedLoaded = true;
-            Load(config.RewardedVideoIdAndroid, rewardedReady, rewardedFail);
+            Load(config.RewardedVideoIdAndroid, ref rewardedLoaded, rewardedReady, rewardedFail);
         }
 
         public static bool isInterstitialReady() { return interstitialLoaded; }

@@ -111,24 +111,18 @@ namespace UnityEngine
 
         internal static void Advance(MonoBehaviour owner, Coroutine co)
         {
-            while (co.stack.Count > 0)
+            try
             {
-                var top = co.stack.Peek();
-                bool moved;
-                try
+                if (co.routine.MoveNext())
                 {
-                    moved = top.MoveNext();
+                    co.frame = Time.frameCount;
+                    co.resumeAt = co.routine.Current is WaitForSeconds wait ? Time.time + wait.seconds : Time.time;
+                    return;
                 }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
-                    break;
-                }
-                if (!moved) { co.stack.Pop(); continue; }
-                if (top.Current is System.Collections.IEnumerator nested) { co.stack.Push(nested); continue; }
-                co.frame = Time.frameCount;
-                co.resumeAt = top.Current is WaitForSeconds wait ? Time.time + wait.seconds : Time.time;
-                return;
+            }
+            catch (Exception e)
+            {
+                Debug.LogException(e);
             }
             owner.coroutines.Remove(co);
         }
@@ -260,7 +254,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         R = 114
     }
 

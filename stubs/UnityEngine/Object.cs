@@ -29,8 +29,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static implicit operator bool(Object o) { return o != null; }
-
         public override bool Equals(object other) { return ReferenceEquals(this, other); }
 
         public override int GetHashCode() { return base.GetHashCode(); }
@@ -39,10 +37,8 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            if (original is GameObject go) return (T)(Object)Engine.Clone(go, go.transform.position, go.transform.rotation);
-            var component = original as Component;
-            var clone = Engine.Clone(component.gameObject, component.transform.position, component.transform.rotation);
-            return (T)(Object)clone.GetComponent(component.GetType());
+            var go = original as GameObject;
+            return Instantiate(original, go.transform.position, go.transform.rotation);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
@@ -69,7 +65,6 @@ namespace UnityEngine
             foreach (var go in Engine.Objects())
             {
                 if (!go.activeInHierarchy) continue;
-                if (go is T self) return self;
                 foreach (var c in go.components)
                     if (c is T found) return found;
             }
@@ -171,8 +166,6 @@ namespace UnityEngine
 
         public Transform transform => gameObject.transform;
 
-        public string tag => gameObject.tag;
-
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 
         public T[] GetComponentsInChildren<T>()
@@ -192,12 +185,11 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool enabled { get; set; } = true;
     }
 
     public class Coroutine
     {
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal float resumeAt;
         internal int frame;
     }
@@ -258,8 +250,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            var co = new Coroutine();
-            co.stack.Push(routine);
+            var co = new Coroutine { routine = routine };
             coroutines.Add(co);
             Engine.Advance(this, co);
             return co;

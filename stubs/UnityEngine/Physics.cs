@@ -42,8 +42,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
-        public Collider collider { get; internal set; }
     }
 
     public struct ContactPoint
@@ -84,7 +82,7 @@ namespace UnityEngine
                     {
                         best = t;
                         hit = true;
-                        hitInfo = new RaycastHit { point = origin + dir * t, distance = t, collider = box };
+                        hitInfo = new RaycastHit { point = origin + dir * t };
                     }
                 }
             }

@@ -14,11 +14,7 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get; set; }
         public Vector3 localScale { get; set; } = new Vector3(1f, 1f, 1f);
 
-        public Transform parent
-        {
-            get { return parentTransform; }
-            set { SetParent(value); }
-        }
+        public Transform parent => parentTransform;
 
         public Transform root => parentTransform == null ? this : parentTransform.root;
 
