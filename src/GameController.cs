@@ -30,6 +30,15 @@ public class GameController : MonoBehaviour
 		}
 	}
 
+	private void OnDestroy()
+	{
+		if (Application.isPlaying)
+		{
+			IxmerelGameManager.Instance.GameEventManager.UnsubscribeGameEvent(GameEventType.OnLevelProgress, new OnGameEventSent(this.OnLevelProgressed));
+			IxmerelGameManager.Instance.GameEventManager.UnsubscribeGameEvent(GameEventType.OnCoreGameEvent, new OnGameEventSent(this.OnCoreGameEvent));
+		}
+	}
+
 	private void Update()
 	{
 		_ = Application.isPlaying;

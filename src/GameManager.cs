@@ -207,10 +207,12 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// Every reload creates a new GameManager that subscribes again in Start. Unsubscribing here
-    /// keeps ad callbacks from reaching an instance that has been destroyed.
+    /// keeps ad and adaptor-ready callbacks from reaching an instance that has been destroyed.
     /// </summary>
     private void OnDestroy()
 	{
+        IxmerelGameManager.Instance.AnalyticsManager.UnsubscribeOnAdaptorReady(HandleOnAdaptorReady);
+
         IxmerelGameManager.Instance.AdManager.UnsubscribeInterstitialAdImpression(HandleOnInterstitialAdImpression);
         IxmerelGameManager.Instance.AdManager.UnsubscribeInterstitialAdDismissed(HandleOnInterstitialAdDismissed);
         IxmerelGameManager.Instance.AdManager.UnsubscribeInterstitialAdClicked(HandleOnInterstitialAdClicked);
@@ -226,8 +228,7 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
-        // The adaptor-ready callback is not removed in OnDestroy. firebaseReady is static, so its
-        // value carries across scene reloads.
+        // firebaseReady is static, so its value carries across scene reloads.
         IxmerelGameManager.Instance.AnalyticsManager.SubscribeOnAdaptorReady(HandleOnAdaptorReady);
 
         IxmerelGameManager.Instance.AdManager.SubscribeInterstitialAdImpression(HandleOnInterstitialAdImpression);
@@ -262,9 +263,9 @@ public class GameManager : MonoBehaviour
         tasimabonestartpos = tasimabone.transform.position;
 
 
-        // A Bolum above 0 means the player is mid-level, on stage 1 or 2, so the main menu is
-        // skipped.
-        if (PlayerPrefs.GetInt("Bolum") > 0)
+        // A Bolum above 0 means the player is mid-level, on stage 1 or 2, and a revive returns to
+        // the stage it left, so the main menu is skipped.
+        if (PlayerPrefs.GetInt("Bolum") > 0 || PlayerPrefs.GetInt("Continue") == 1)
         {
             // Continue is set to 1 only by Revive. Play resumes at once with the camera already in
             // place, and the flag is cleared so a later reload shows the intro again.
@@ -535,7 +536,7 @@ public class GameManager : MonoBehaviour
             if (kucukEnemy)
             {
                 kucukbosslaraktif = true;
-                Engel[rand].SetActive(false);
+                Engel[engelNo].SetActive(false);
                 masaeklenti.SetActive(false);
             }
 
@@ -1044,13 +1045,16 @@ public class GameManager : MonoBehaviour
             }
         }
         // The boss stage swaps the rotating floor shape for the boss floor. If small enemies are
-        // on, it also hides an obstacle and the table add-on.
+        // on, it also hides the obstacles and the table add-on.
         if (PlayerPrefs.GetInt("Bolum") == 2)
         {
             if (PlayerPrefs.GetInt("Kboss") == 1)
             {
                 kucukbosslaraktif = true;
-                Engel[UnityEngine.Random.Range(0, Engel.Length)].SetActive(false);
+                for (int a = 0; a < Engel.Length; a++)
+                {
+                    Engel[a].SetActive(false);
+                }
                 masaeklenti.SetActive(false);
             }
             for (int a = 0; a < zeminsekil.Length; a++)
@@ -1205,12 +1209,9 @@ public class GameManager : MonoBehaviour
                 }
                 else
                 {
-                    for (int a = 0; a < KEnemyPos.Length; a++)
-                    {
-                        GameObject b = Instantiate(kucukBoss, KEnemyPos[a].position, kucukBoss.transform.rotation);
-                        b.GetComponent<enemy>().transformposno = a;
-                        enemylist.Add(b.GetComponent<enemy>());
-                    }
+                    GameObject b = Instantiate(kucukBoss, KEnemyPos[posno].position, kucukBoss.transform.rotation);
+                    b.GetComponent<enemy>().transformposno = posno;
+                    enemylist.Add(b.GetComponent<enemy>());
                 }
             }
         }

@@ -27,7 +27,7 @@ public class GenericSingletonClass<T> : MonoBehaviour where T : Component
 	{
 		// The first instance survives scene loads; any later duplicate destroys its whole
 		// GameObject.
-		if (GenericSingletonClass<T>.instance == null)
+		if (GenericSingletonClass<T>.instance == null || GenericSingletonClass<T>.instance == (this as T))
 		{
 			GenericSingletonClass<T>.instance = (this as T);
 			UnityEngine.Object.DontDestroyOnLoad(base.gameObject);

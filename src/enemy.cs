@@ -12,6 +12,7 @@ public class enemy : MonoBehaviour
 		this.aktifpos = base.transform.position;
 		this.Arrow.transform.localEulerAngles = Vector3.zero;
 		this.playerpos = GameManager.instance.Player.transform.position;
+		this.tasimabonestartpos = this.tasimabone.transform.position;
 	}
 
 	private void Update()

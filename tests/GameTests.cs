@@ -198,6 +198,7 @@ namespace Game.Tests
             Assert.True(Gm.enemyatti);
             Assert.False(Gm.frizbydusmanda);
             Assert.True(Gm.Frizbi.GetComponent<Rigidbody>().velocity.z < 0);
+            Assert.Equal(Gm.EnemyPos[0].position + new Vector3(0f, 0.5f, 0.25f), Gm.enemylist[0].tasimabone.position);
         }
 
         [Fact]
@@ -212,6 +213,9 @@ namespace Game.Tests
             Assert.True(knocked == null);
             Assert.Single(Gm.enemylist);
             Assert.Equal(Gm.EnemyPos[0].position, Gm.enemylist[0].transform.position);
+
+            Start(b => b.Inspector = gm => { gm.demo = true; gm.kucukEnemy = true; }, ("Bolum", 2)).Do("wait 2.5", "release", "enter Col", "enter Player", "release", "enter Col", "enter Enemy", "wait 2.1");
+            Assert.Equal(3, Gm.enemylist.Count);
         }
 
         [Fact]

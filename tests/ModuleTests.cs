@@ -41,6 +41,11 @@ namespace Game.Tests
             Assert.Same(modules, IxmerelGameManager.Instance);
             Assert.Equal(1, Count("[AMR] started with application id app-1"));
             Assert.Equal(1, Count("[ADMOST] RequestBannerAd"));
+
+            play = Start(b => b.Inspector = gm => { new GameObject("Modules").AddComponent<IxmerelGameManager>(); modules = IxmerelGameManager.Instance; });
+            play.Do("wait 0.1");
+            Assert.Same(modules, IxmerelGameManager.Instance);
+            Assert.Equal(1, Count("[AMR] started with application id app-1"));
         }
 
         static bool Binds<TSettings>(ScriptableObjectInstaller installer)
