@@ -49,8 +49,7 @@ public class Frizbycontrol : MonoBehaviour
 				}
 				else
 				{
-					ContactPoint contactPoint = collision.contacts[0];
-					GameManager.instance.PasifTemasEffect_Cik(contactPoint.point);
+					GameManager.instance.PasifTemasEffect_Cik(collision.contacts[0].point);
 				}
 			}
 			if (collision.gameObject.tag == "EnemyCup")
@@ -76,8 +75,7 @@ public class Frizbycontrol : MonoBehaviour
 				}
 				else
 				{
-					ContactPoint contactPoint2 = collision.contacts[0];
-					GameManager.instance.PasifTemasEffect_Cik(contactPoint2.point);
+					GameManager.instance.PasifTemasEffect_Cik(collision.contacts[0].point);
 				}
 			}
 			if (collision.gameObject.tag == "Engel")

@@ -213,7 +213,7 @@ public class enemy : MonoBehaviour
 		this.anim.SetBool("Walk", true);
 		this.altable.SetActive(false);
 		// Integer Range excludes its maximum, so each axis spins -2, -1, 0 or 1 degree per frame.
-		this.rot = new Vector3((float)UnityEngine.Random.Range(-2, 2), (float)UnityEngine.Random.Range(-2, 2), (float)UnityEngine.Random.Range(-2, 2));
+		this.rot = new Vector3(UnityEngine.Random.Range(-2, 2), UnityEngine.Random.Range(-2, 2), UnityEngine.Random.Range(-2, 2));
 		this.startpos = base.transform.position;
 		// Lands within 2 units of the start on x and z, at height 2.
 		this.endpos = new Vector3(UnityEngine.Random.Range(this.startpos.x - 2f, this.startpos.x + 2f), 2f, UnityEngine.Random.Range(this.startpos.z - 2f, this.startpos.z + 2f));
