@@ -25,8 +25,8 @@ public class GameController : MonoBehaviour
 	{
 		if (Application.isPlaying)
 		{
-			IxmerelGameManager.Instance.GameEventManager.SubscribeGameEvent(GameEventType.OnLevelProgress, new OnGameEventSent(this.OnLevelProgressed));
-			IxmerelGameManager.Instance.GameEventManager.SubscribeGameEvent(GameEventType.OnCoreGameEvent, new OnGameEventSent(this.OnCoreGameEvent));
+			IxmerelGameManager.Instance.GameEventManager.SubscribeGameEvent(GameEventType.OnLevelProgress, this.OnLevelProgressed);
+			IxmerelGameManager.Instance.GameEventManager.SubscribeGameEvent(GameEventType.OnCoreGameEvent, this.OnCoreGameEvent);
 		}
 	}
 
@@ -34,14 +34,13 @@ public class GameController : MonoBehaviour
 	{
 		if (Application.isPlaying)
 		{
-			IxmerelGameManager.Instance.GameEventManager.UnsubscribeGameEvent(GameEventType.OnLevelProgress, new OnGameEventSent(this.OnLevelProgressed));
-			IxmerelGameManager.Instance.GameEventManager.UnsubscribeGameEvent(GameEventType.OnCoreGameEvent, new OnGameEventSent(this.OnCoreGameEvent));
+			IxmerelGameManager.Instance.GameEventManager.UnsubscribeGameEvent(GameEventType.OnLevelProgress, this.OnLevelProgressed);
+			IxmerelGameManager.Instance.GameEventManager.UnsubscribeGameEvent(GameEventType.OnCoreGameEvent, this.OnCoreGameEvent);
 		}
 	}
 
 	private void Update()
 	{
-		_ = Application.isPlaying;
 	}
 
 	private void OnCoreGameEvent(string[] eventData)
